@@ -40,7 +40,7 @@ namespace PxyTester.Tester
             txt_ApiTimeOutMs.Text = MainController.Config.TimeOut.ToString();
             txt_ApiPickDelay.Text = MainController.Config.ApiPickDelay.ToString();
 
-            if (MainController.Config.Protocol == EProtocol.Http)
+            if (MainController.Config.Protocol == EProtocol.HTTP)
             {
                 cmb_ProtocolType.SelectedIndex = 0;
             }
@@ -49,7 +49,7 @@ namespace PxyTester.Tester
                 cmb_ProtocolType.SelectedIndex = 1;
             }
 
-            if (MainController.Config.VerifyType == EVerifyType.WhiteList)
+            if (MainController.Config.VerifyType == EVerifyType.WhiteIP)
             {
                 cmb_VerifyType.SelectedIndex = 0;
             }
@@ -178,7 +178,7 @@ namespace PxyTester.Tester
             MainController.Config.ApiPickDelay = nApiPickDelay;
 
             // The selected index is cast straight to the enum, so the combo item order must match
-            // the enum values. Load maps Http and WhiteList to index 0.
+            // the enum values. Load maps HTTP and WhiteIP to index 0.
             MainController.Config.Protocol = (EProtocol)cmb_ProtocolType.SelectedIndex;
             MainController.Config.VerifyType = (EVerifyType)cmb_VerifyType.SelectedIndex;
             MainController.Config.VerifyUser = this.txt_VerifyUser.Text.Trim();

@@ -303,7 +303,7 @@ namespace PxyTester.Proxyer.TServer
                                 //尝试从http协议拿到 域名
                                 if (Httpdomain.IsHttp(pT, m_buffercache_fromclient.Length, out host, out islikeHttp))
                                 {
-                                    m_targetdomain = host;
+                                    m_targetdomain = host.Split(':')[0]; //Host 可能帶端口，只取域名
                                 }
                                 //尝试从https协议拿到 域名
                                 else if (Httpdomain.IsHttps(pT, m_buffercache_fromclient.Length, out host, out islikeHttps))
@@ -459,7 +459,7 @@ namespace PxyTester.Proxyer.TServer
                         var buffer = new byte[1500];
                         var n = m_socket_remote.Receive(buffer);
                         var str = Encoding.Default.GetString(buffer, 0, n);
-                        if (!str.StartsWith("HTTP/1.1 200 "))
+                        if (!str.StartsWith("HTTP/1.1 200 ") && !str.StartsWith("HTTP/1.0 200 "))
                         {
                             Close();
                             return;

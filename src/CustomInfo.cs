@@ -1,0 +1,7 @@
+namespace PxyTester
+{
+    static class CustomInfo
+    {
+        public static string LinkUrl = "http://www.proxy-vendor.example"; //广告链接
+    }
+}
