@@ -34,20 +34,23 @@ namespace PxyTester.Tests
         [Collection("CurrentDirectory")]
         public class InitalizeTests
         {
-            [Fact]
-            public void InitalizeRelaysThroughSocks5AndHandsSettingsToLsp()
+            [Theory]
+            [InlineData(false, "user", "pass")]
+            [InlineData(true, "", "")]
+            public void InitalizeRelaysAndHandsSettingsToLsp(bool isHttp, string user, string pass)
             {
+                bool useUserPass = user != string.Empty;
                 var old = Environment.CurrentDirectory;
                 //LSP 替身和安装程序在测试程序的目录
                 Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
                 try
                 {
                     using (var web = new TestWeb())
-                    using (var proxy = new TestProxy(false, "user", "pass"))
+                    using (var proxy = new TestProxy(isHttp, useUserPass ? user : null, pass))
                     {
                         web.Pages["/page"] = "PAGE-TEXT";
                         File.Delete("PxyTesterLsp.installed");
-                        var config = new Proxyer.Config { Protocol = EProtocol.SOCKS5, VerifyType = EVerifyType.UserPass, ProxyAddress = "localhost:" + proxy.Port, User = "user", Pass = "pass" };
+                        var config = new Proxyer.Config { Protocol = isHttp ? EProtocol.HTTP : EProtocol.SOCKS5, VerifyType = useUserPass ? EVerifyType.UserPass : EVerifyType.WhiteIP, ProxyAddress = "localhost:" + proxy.Port, User = user, Pass = pass };
                         config.PathArray.Add(@"C:\app.exe");
                         config.SaveToFile();
 
@@ -55,10 +58,10 @@ namespace PxyTester.Tests
                         Assert.True(controller.Initalize());
 
                         Assert.Contains("PAGE-TEXT", GetThroughTServer(controller.TServer.TPort, web));
-                        Assert.Equal(new[] { "user:pass" }, proxy.Logins);
+                        Assert.Equal(new[] { useUserPass ? "user:pass" : null }, proxy.Logins);
                         Assert.Equal(new[] { "127.0.0.1:" + web.Port }, proxy.Targets);
                         Assert.True(File.Exists("PxyTesterLsp.installed"));
-                        Assert.Equal(new[] { "ProxySvrIP=localhost", "ProxySvrPort=" + proxy.Port, "TPort=" + controller.TServer.TPort, "IsHttp=0", "UseUsrPass=1", "User=user", "Pass=pass", @"Path=C:\app.exe" },
+                        Assert.Equal(new[] { "ProxySvrIP=localhost", "ProxySvrPort=" + proxy.Port, "TPort=" + controller.TServer.TPort, "IsHttp=" + (isHttp ? 1 : 0), "UseUsrPass=" + (useUserPass ? 1 : 0), "User=" + user, "Pass=" + pass, @"Path=C:\app.exe" },
                             File.ReadAllLines("PxyTesterLsp.txt"));
                     }
                 }
