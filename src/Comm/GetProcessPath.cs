@@ -47,7 +47,7 @@ namespace PxyTester.Comm
         {
             using (System.Diagnostics.Process process = new System.Diagnostics.Process())
             {
-                process.StartInfo.FileName = Path.GetDirectoryName(Application.ExecutablePath) + (bX64 ? "\\PxyTesterGetPath64.exe" : "\\PxyTesterGetPath86.exe");
+                process.StartInfo.FileName = Path.GetDirectoryName(Application.ExecutablePath) + (bX64 ? "\\PxyTesterGetPath64.exe" : "\\PxyTesterGetPath32.exe");
                 process.StartInfo.Arguments = string.Format("-getprocesspath2 " + string.Join("|", pidArray));
                 process.StartInfo.UseShellExecute = false;
                 process.StartInfo.CreateNoWindow = true;

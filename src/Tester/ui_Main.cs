@@ -518,6 +518,7 @@ namespace PxyTester.Tester
             // This relies on the "ip:port" text written by MainController_OnShowResult. A retry
             // only rewrites the existing row and never adds a new one.
             ProxyItemInformation proxyAddress = new ProxyItemInformation(IPAddress.Parse(myProxyStr.Split(':')[0]), int.Parse(myProxyStr.Split(':')[1]));
+            DataGridViewRow retryRow = tp.Item1.Rows[tp.Item2]; //记下行本身，新一轮清空表格后结果不会写到别的代理的行
             // TestOne runs on a pool thread so the UI stays responsive. Its callback arrives off
             // the UI thread, which is why the cell update is posted with BeginInvoke.
             System.Threading.Tasks.Task.Run(() =>
@@ -527,15 +528,15 @@ namespace PxyTester.Tester
 
                         Action act = () =>
                             {
-                                // The row index was captured when the menu opened. If a new run
-                                // clears the grid before the result arrives, the lookup throws and
-                                // the catch drops the update.
+                                // The row itself was captured when the menu opened. If a new run
+                                // clears the grid before the result arrives, the removed row is out
+                                // of the grid, and the new run's rows are left alone.
                                 try
                                 {
                                     if (tp.Item1 == grid_results)
                                     {
-                                        grid_results.Rows[tp.Item2].Cells["Col_Result_Succ"].Value = argproxy.Successed ? "成功" : "";
-                                        grid_results.Rows[tp.Item2].Cells["Col_Result_DelayMs"].Value = argproxy.Successed ? argproxy.CostMS.ToString() : "";
+                                        retryRow.Cells["Col_Result_Succ"].Value = argproxy.Successed ? "成功" : "";
+                                        retryRow.Cells["Col_Result_DelayMs"].Value = argproxy.Successed ? argproxy.CostMS.ToString() : "";
                                     }
                                     else if (tp.Item1 == grid_results_failed)
                                     {
@@ -544,11 +545,11 @@ namespace PxyTester.Tester
                                             // In the failed list a successful retry is shown in
                                             // the message column, because that grid has no success
                                             // column.
-                                            grid_results_failed.Rows[tp.Item2].Cells["Col_Result_Failed_Msg"].Value = (argproxy.CostMS.ToString() + "ms").PadRight(7) + " 成功";
+                                            retryRow.Cells["Col_Result_Failed_Msg"].Value = (argproxy.CostMS.ToString() + "ms").PadRight(7) + " 成功";
                                         }
                                         else
                                         {
-                                            grid_results_failed.Rows[tp.Item2].Cells["Col_Result_Failed_Msg"].Value = (argproxy.CostMS.ToString() + "ms").PadRight(7) + " " + argproxy.FailedReason;
+                                            retryRow.Cells["Col_Result_Failed_Msg"].Value = (argproxy.CostMS.ToString() + "ms").PadRight(7) + " " + argproxy.FailedReason;
                                         }
                                     }
                                 }

@@ -131,6 +131,30 @@ namespace PxyTester.Tests
             }
         }
 
+        /// <summary>
+        /// WebProxy 总是绕过本机网址，而测试的网页在本机，所以这里不绕过
+        /// </summary>
+        class LoopbackProxy : WebProxy, IWebProxy
+        {
+            public LoopbackProxy(string host, int port) : base(host, port) { }
+            public new bool IsBypassed(Uri host) { return false; }
+            public new Uri GetProxy(Uri destination) { return Address; }
+        }
+
+        [Fact]
+        public void WebSessionPostsThroughItsProxy()
+        {
+            using (var web = new TestWeb())
+            using (var proxy = new TestProxy(true))
+            {
+                web.Pages["/post"] = "POSTED";
+                var session = new WebSession { WebProxy = new LoopbackProxy("127.0.0.1", proxy.Port) };
+                Assert.Equal("POSTED", session.GetHtml("POST", web.Url("post"), "a=1", new Dictionary<string, string>(), System.Text.Encoding.UTF8));
+                Assert.Equal(new[] { "application/x-www-form-urlencoded a=1" }, web.Posts);
+                Assert.Equal(new[] { "127.0.0.1:" + web.Port }, proxy.Targets);
+            }
+        }
+
         [Collection("CurrentDirectory")]
         public class ConfigTests
         {
