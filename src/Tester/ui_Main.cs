@@ -518,7 +518,7 @@ namespace PxyTester.Tester
             // This relies on the "ip:port" text written by MainController_OnShowResult. A retry
             // only rewrites the existing row and never adds a new one.
             ProxyItemInformation proxyAddress = new ProxyItemInformation(IPAddress.Parse(myProxyStr.Split(':')[0]), int.Parse(myProxyStr.Split(':')[1]));
-            DataGridViewRow retryRow = tp.Item1.Rows[tp.Item2]; //记下行本身，新一轮清空表格后结果不会写到别的代理的行
+            DataGridViewRow retryRow = tp.Item1.Rows[tp.Item2];
             // TestOne runs on a pool thread so the UI stays responsive. Its callback arrives off
             // the UI thread, which is why the cell update is posted with BeginInvoke.
             System.Threading.Tasks.Task.Run(() =>
