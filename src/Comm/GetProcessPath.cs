@@ -18,7 +18,7 @@ namespace PxyTester.Comm
             using (System.Diagnostics.Process process = new System.Diagnostics.Process())
             {
                 process.StartInfo.FileName = Path.GetDirectoryName(Application.ExecutablePath) + (bX64 ? "\\PxyTesterGetPath64.exe" : "\\PxyTesterGetPath32.exe");
-                process.StartInfo.Arguments = string.Format(string.Format("-getprocesspath {0}", pid));
+                process.StartInfo.Arguments = string.Format("-getprocesspath {0}", pid);
                 process.StartInfo.UseShellExecute = false;
                 process.StartInfo.CreateNoWindow = true;
                 process.StartInfo.RedirectStandardOutput = true;
@@ -48,7 +48,7 @@ namespace PxyTester.Comm
             using (System.Diagnostics.Process process = new System.Diagnostics.Process())
             {
                 process.StartInfo.FileName = Path.GetDirectoryName(Application.ExecutablePath) + (bX64 ? "\\PxyTesterGetPath64.exe" : "\\PxyTesterGetPath32.exe");
-                process.StartInfo.Arguments = string.Format("-getprocesspath2 " + string.Join("|", pidArray));
+                process.StartInfo.Arguments = "-getprocesspath2 " + string.Join("|", pidArray);
                 process.StartInfo.UseShellExecute = false;
                 process.StartInfo.CreateNoWindow = true;
                 process.StartInfo.RedirectStandardOutput = true;

@@ -102,8 +102,8 @@ namespace PxyTester.Proxyer.TServer
             length -= 5;
 
             p = pURLEnd + 5; // 5为 " HTTP"
-            byte* pHost = (byte*)IntPtr.Zero;
-            byte* pHostEnd = (byte*)IntPtr.Zero;
+            byte* pHost = null;
+            byte* pHostEnd = null;
             for (; length > 7; length--)
             {
                 if ((p[0] == 13) && (p[1] == 10) && (p[2] == 'H') && (p[3] == 'o') && (p[4] == 's') && (p[5] == 't') && (p[6] == ':') && (p[7] == ' '))
@@ -114,7 +114,7 @@ namespace PxyTester.Proxyer.TServer
                 }
                 p++;
             }
-            if ((IntPtr)pHost == IntPtr.Zero)
+            if (pHost == null)
             {
                 return false;
             }
@@ -129,7 +129,7 @@ namespace PxyTester.Proxyer.TServer
                 }
                 p++;
             }
-            if ((IntPtr)pHostEnd == IntPtr.Zero)
+            if (pHostEnd == null)
             {
                 return false;
             }
@@ -191,7 +191,7 @@ namespace PxyTester.Proxyer.TServer
             {
                 return false;
             }
-            int luSSLGroup = (int)(ushort)(((ushort)(*(p++))) << 8 | *(p++));
+            int luSSLGroup = *(p++) << 8 | *(p++);
             length -= 2;
             if (luSSLGroup != length)
             {
@@ -224,7 +224,7 @@ namespace PxyTester.Proxyer.TServer
             {
                 return false;
             }                      
-            ushort luTotalLength = (ushort)(((uint)(*(p++))) << 16 | ((uint)(*(p++)) << 8) | *(p++));
+            ushort luTotalLength = (ushort)(*(p++) << 16 | *(p++) << 8 | *(p++));
             length -= 3;
             if (luTotalLength != length)
             {
@@ -263,7 +263,7 @@ namespace PxyTester.Proxyer.TServer
             {
                 return false;
             }
-            ushort cipherSuitesLength = (ushort)(((ushort)(*(p++))) << 8 | *(p++));
+            ushort cipherSuitesLength = (ushort)(*(p++) << 8 | *(p++));
             length -= 2;
 
             //11、跳过 CipherSuites           
@@ -295,7 +295,7 @@ namespace PxyTester.Proxyer.TServer
             {
                 return false;
             }
-            ushort luExtensionTotalLength = (ushort)(((ushort)(*(p++))) << 8 | *(p++));
+            ushort luExtensionTotalLength = (ushort)(*(p++) << 8 | *(p++));
             length -= 2;
 
             if (length != luExtensionTotalLength)
@@ -306,8 +306,8 @@ namespace PxyTester.Proxyer.TServer
             while (length > 4)
             {
                 //2字节ID   2字节长度
-                ushort luExtentionID = (ushort)(((ushort)(*(p++))) << 8 | *(p++));
-                ushort luExtentionLength = (ushort)(((ushort)(*(p++))) << 8 | *(p++));
+                ushort luExtentionID = (ushort)(*(p++) << 8 | *(p++));
+                ushort luExtentionLength = (ushort)(*(p++) << 8 | *(p++));
                 length -= 4;
                 if (length < luExtentionLength)
                 {
@@ -322,7 +322,7 @@ namespace PxyTester.Proxyer.TServer
                         return false;
                     }
                     
-                    ushort lusni_request_length = (ushort)(((ushort)(*(p + 3))) << 8 | *(p + 4));
+                    ushort lusni_request_length = (ushort)(*(p + 3) << 8 | *(p + 4));
                     if ((lusni_request_length + 5) != luExtentionLength)
                     {
                         return false;

@@ -35,7 +35,6 @@ namespace PxyTester.Proxyer.TServer
                 {
                     var tcpListener = new TcpListener(IPAddress.Parse("127.0.0.1"), port);
                     tcpListener.Start();
-                    TPort = TPort;
 
                     new Thread(new ParameterizedThreadStart(LoopAccept))
                     {
