@@ -117,7 +117,7 @@ namespace PxyTester.Tester
             this.txt_VerifyUrl.Name = "txt_VerifyUrl";
             this.txt_VerifyUrl.Size = new System.Drawing.Size(363, 21);
             this.txt_VerifyUrl.TabIndex = 1;
-            this.txt_VerifyUrl.Click += new System.EventHandler(this.txt_VerifyUrl_Click_1);
+            this.txt_VerifyUrl.Click += new System.EventHandler(this.txt_SelectAll_Click);
             // 
             // label2
             // 
@@ -135,7 +135,7 @@ namespace PxyTester.Tester
             this.txt_VerifyText.Size = new System.Drawing.Size(86, 21);
             this.txt_VerifyText.TabIndex = 1;
             this.txt_VerifyText.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-            this.txt_VerifyText.Click += new System.EventHandler(this.txt_VerifyUrl_Click_1);
+            this.txt_VerifyText.Click += new System.EventHandler(this.txt_SelectAll_Click);
             // 
             // label3
             // 
@@ -152,7 +152,7 @@ namespace PxyTester.Tester
             this.txt_ApiUrl.Name = "txt_ApiUrl";
             this.txt_ApiUrl.Size = new System.Drawing.Size(363, 21);
             this.txt_ApiUrl.TabIndex = 1;
-            this.txt_ApiUrl.Click += new System.EventHandler(this.txt_VerifyUrl_Click_1);
+            this.txt_ApiUrl.Click += new System.EventHandler(this.txt_SelectAll_Click);
             // 
             // label4
             // 
@@ -170,7 +170,7 @@ namespace PxyTester.Tester
             this.txt_ApiTimeOutMs.Size = new System.Drawing.Size(86, 21);
             this.txt_ApiTimeOutMs.TabIndex = 1;
             this.txt_ApiTimeOutMs.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-            this.txt_ApiTimeOutMs.Click += new System.EventHandler(this.txt_VerifyUrl_Click_1);
+            this.txt_ApiTimeOutMs.Click += new System.EventHandler(this.txt_SelectAll_Click);
             // 
             // label5
             // 
@@ -189,7 +189,7 @@ namespace PxyTester.Tester
             this.txt_ApiPickDelay.Size = new System.Drawing.Size(86, 21);
             this.txt_ApiPickDelay.TabIndex = 1;
             this.txt_ApiPickDelay.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-            this.txt_ApiPickDelay.Click += new System.EventHandler(this.txt_VerifyUrl_Click_1);
+            this.txt_ApiPickDelay.Click += new System.EventHandler(this.txt_SelectAll_Click);
             // 
             // label6
             // 
@@ -218,7 +218,7 @@ namespace PxyTester.Tester
             this.txt_VerifyPass.Size = new System.Drawing.Size(72, 21);
             this.txt_VerifyPass.TabIndex = 2;
             this.txt_VerifyPass.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-            this.txt_VerifyPass.Click += new System.EventHandler(this.txt_VerifyUrl_Click_1);
+            this.txt_VerifyPass.Click += new System.EventHandler(this.txt_SelectAll_Click);
             // 
             // txt_VerifyUser
             // 
@@ -227,7 +227,7 @@ namespace PxyTester.Tester
             this.txt_VerifyUser.Size = new System.Drawing.Size(77, 21);
             this.txt_VerifyUser.TabIndex = 2;
             this.txt_VerifyUser.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-            this.txt_VerifyUser.Click += new System.EventHandler(this.txt_VerifyUrl_Click_1);
+            this.txt_VerifyUser.Click += new System.EventHandler(this.txt_SelectAll_Click);
             // 
             // label8
             // 
@@ -318,7 +318,7 @@ namespace PxyTester.Tester
             this.txt_ThreadsCount.Size = new System.Drawing.Size(86, 21);
             this.txt_ThreadsCount.TabIndex = 1;
             this.txt_ThreadsCount.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-            this.txt_ThreadsCount.Click += new System.EventHandler(this.txt_VerifyUrl_Click_1);
+            this.txt_ThreadsCount.Click += new System.EventHandler(this.txt_SelectAll_Click);
             // 
             // tabControl1
             // 

@@ -197,7 +197,7 @@ namespace PxyTester.Tester
         private void btnStart_Click(object sender, EventArgs e)
         {
             // The running state lives only in the button text: a label containing "开始" means idle.
-            // Both labels set at 197 and 207 must keep this rule, or the button stops toggling.
+            // Both labels set below must keep this rule, or the button stops toggling.
             if (this.btnStart.Text.IndexOf("开始") != -1)
             {
                 if (save_config() == false)
@@ -362,7 +362,7 @@ namespace PxyTester.Tester
         /// This handler is shared by all the input boxes, so clicking any of them selects its whole
         /// text.
         /// </summary>
-        private void txt_VerifyUrl_Click_1(object sender, EventArgs e)
+        private void txt_SelectAll_Click(object sender, EventArgs e)
         {
             (sender as TextBox).SelectAll();
         }
